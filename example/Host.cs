@@ -30,13 +30,13 @@ public static class Host
         switch (w[0])
         {
             case "screen":
-                var n = w.Skip(1).Select(float.Parse).ToArray();
+                var n = w.Skip(1).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
                 Screen.width = (int)n[0];
                 Screen.height = (int)n[1];
                 Screen.safeArea = new Rect(n[2], n[3], n[4], n[5]);
                 break;
             case "load": SceneManager.LoadScene(w[1]); break;
-            case "wait": Engine.Run(double.Parse(w[1])); break;
+            case "wait": Engine.Run(double.Parse(w[1], CultureInfo.InvariantCulture)); break;
             case "show": Show(); break;
             case "call":
             case "add":
@@ -56,7 +56,7 @@ public static class Host
         {
             var m = o.GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) continue;
-            m.Invoke(o, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) });
+            m.Invoke(o, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
             return;
         }
         Console.WriteLine(target.name + " has no " + method);

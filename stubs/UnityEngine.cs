@@ -26,6 +26,7 @@ namespace UnityEngine
 
         public static void Load(string name)
         {
+            if (!Scenes.TryGetValue(name, out var build)) { Console.WriteLine("no scene " + name + " in the build"); return; }
             Console.WriteLine("scene: " + name);
             loads++;
             live = false;
@@ -33,7 +34,7 @@ namespace UnityEngine
             Tweens.Clear();
             invokes.Clear();
             starting.Clear();
-            Scenes[name]();
+            build();
             live = true;
             Enable(Objects().Where(o => o.activeInHierarchy).ToList());
             RunStarts();
