@@ -72,6 +72,7 @@ public static class Scenes
         for (int i = 1; i <= 3; i++) Make($"AniGetCoinWaku{i}", typeof(CanvasGroup));
         for (int i = 1; i <= 3; i++) Make($"AniGetCoinWaku{i}/AniGetCoin{i}", typeof(Image));
         Wire(Make("Clear_Coins", typeof(Game_Clear_Coins_Animation)).GetComponent<Game_Clear_Coins_Animation>());
+        GameObject.Find("AniCoinCounter").transform.position = new Vector2(0, 800);   // the counter the coins fly to, above their frames
     }
 
     // Makes the objects along a path that the scene lacks yet, and gives the last one these components.

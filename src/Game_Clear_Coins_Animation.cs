@@ -89,8 +89,8 @@ public class Game_Clear_Coins_Animation : MonoBehaviour
         Sequence sequence = DOTween.Sequence();
 
         sequence.AppendInterval(i);
-        // This zero-length From tween snaps the coin to local (0,0) before it rises.
-        sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 0), 0).From());
+        // This zero-length tween snaps the coin to local (0,0) before it rises.
+        sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 0), 0));
         sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 100), 0.3f));
         sequence.Join(faedCanvasGroup.DOFade(1f, 0.3f));
         // The pickup sound plays after the bounce and before the one-second pause.

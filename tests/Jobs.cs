@@ -237,8 +237,12 @@ public class Jobs
             Assert.Equal(coin, Printed("sound: AddCoin AddCoinClip"));
             Assert.False(Shown("AniGetCoin" + coin));
         }
+        var reward = GameObject.Find("Clear_Coins");
         Run("call Clear_Coins SetActive false");
         Assert.True(Shown("AniGetCoin1") && Shown("AniGetCoin2") && Shown("AniGetCoin3"));
+        reward.SetActive(true);
+        Run("wait 1.15");
+        Assert.Equal(50f, GameObject.Find("AniGetCoin1").transform.localPosition.y, 0.5f);   // halfway up from its frame
     }
 
     [Fact]
