@@ -12,13 +12,13 @@ namespace DG.Tweening
     {
         internal double Duration;
         readonly double startedAt = Engine.Now;
-        readonly Func<bool, Action<float>> begin;   // reads the start value; true swaps start and end (From)
+        readonly Func<Action<float>> begin;   // reads the start value
         Action<float> apply;
         Ease ease;
-        bool from, done;
+        bool done;
         Action onComplete;
 
-        internal Tween(double duration, Func<bool, Action<float>> begin)
+        internal Tween(double duration, Func<Action<float>> begin)
         {
             Duration = duration;
             this.begin = begin;
@@ -26,14 +26,13 @@ namespace DG.Tweening
         }
 
         internal static Tween Make<T>(Func<T> get, Action<T> set, T end, float duration, Func<T, T, float, T> lerp) =>
-            new Tween(duration, from =>
+            new Tween(duration, () =>
             {
-                T now = get(), a = from ? end : now, b = from ? now : end;
-                return p => set(p >= 1 ? b : lerp(a, b, p));
+                T start = get();
+                return p => set(p >= 1 ? end : lerp(start, end, p));
             });
 
         public Tween SetEase(Ease value) { ease = value; return this; }
-        public Tween From() { from = true; return this; }
         public Tween OnComplete(Action action) { onComplete = action; return this; }
 
         internal bool Tick() => Step(Engine.Now - startedAt);
@@ -50,7 +49,7 @@ namespace DG.Tweening
 
         internal virtual void Play(double t, bool end)
         {
-            apply ??= begin(from);
+            apply ??= begin();
             float p = (float)Math.Clamp(t / Duration, 0, 1);
             apply(end ? 1 : ease == Ease.OutBounce ? Bounce(p) : p);
         }
@@ -76,7 +75,7 @@ namespace DG.Tweening
         public Sequence AppendInterval(float interval) { Duration += interval; return this; }
         public Sequence Append(Tween t) { lastAt = Duration; return Insert(Duration, t); }
         public Sequence Join(Tween t) => Insert(lastAt, t);
-        public Sequence AppendCallback(Action callback) => Insert(Duration, new Tween(0, _ => _ => { }).OnComplete(callback));
+        public Sequence AppendCallback(Action callback) => Insert(Duration, new Tween(0, () => _ => { }).OnComplete(callback));
 
         Sequence Insert(double at, Tween t)
         {
