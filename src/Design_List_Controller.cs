@@ -75,7 +75,7 @@ public class Design_List_Controller : MonoBehaviour
         xUnLockStatus = ES2.Load<bool>(saveTxt + OwnDesignName);
         if (xUnLockStatus)
         {
-            DesignUnKock();
+            DesignUnLock();
 
         }
         else
@@ -101,7 +101,7 @@ public class Design_List_Controller : MonoBehaviour
         BuyButtonPriceCheck();
 
     }
-    void DesignUnKock()
+    void DesignUnLock()
     {
 
         //今デザインチェック
@@ -171,7 +171,7 @@ public class Design_List_Controller : MonoBehaviour
 
     }
 
-    public void BuyDesgnUnLock()
+    public void BuyDesignUnLock()
     {
 
         // Switches straight to the bought-but-not-selected look without reloading any saved data.

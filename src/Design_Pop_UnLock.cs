@@ -110,7 +110,7 @@ public class Design_Pop_UnLock : MonoBehaviour
         GameObject xScripts = GameObject.Find("Canvas/Container/Main/Scroll View/Viewport/Content/" + inDesign);
         Design_List_Controller DesignSet = xScripts.GetComponent<Design_List_Controller>();
 
-        DesignSet.BuyDesgnUnLock();
+        DesignSet.BuyDesignUnLock();
 
         //デザインコイン売却
         GameObject xObj = GameObject.Find("Canvas/Container/Header/Coin_Counter");
