@@ -64,7 +64,7 @@ public class Game_ChangeDesign_Clear_Controller : MonoBehaviour
         ChangeUiButton();
         ChangeParticle();
         ChangeClear();
-        ChangFont();
+        ChangeFont();
         ChangeCoins();
     }
     void OnDisable()
@@ -91,7 +91,7 @@ public class Game_ChangeDesign_Clear_Controller : MonoBehaviour
     }
 
     //１。
-    void ChangFont()
+    void ChangeFont()
     {
         //フォント
         Font Font_Change = Resources.Load<Font>("Font/" + xNowDesign + "/Font");
@@ -118,14 +118,14 @@ public class Game_ChangeDesign_Clear_Controller : MonoBehaviour
     void ChangeParticle()
     {
         // All three particle systems get the same "Fx_ClearCard" material.
-        Material particle_C_Chnage = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
-        Particle_C.GetComponent<ParticleSystemRenderer>().material = particle_C_Chnage;
+        Material particle_C_Change = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
+        Particle_C.GetComponent<ParticleSystemRenderer>().material = particle_C_Change;
 
-        Material particle_R_Chnage = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
-        Particle_R.GetComponent<ParticleSystemRenderer>().material = particle_R_Chnage;
+        Material particle_R_Change = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
+        Particle_R.GetComponent<ParticleSystemRenderer>().material = particle_R_Change;
 
-        Material particle_L_Chnage = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
-        Particle_L.GetComponent<ParticleSystemRenderer>().material = particle_L_Chnage;
+        Material particle_L_Change = Resources.Load<Material>("UI/" + xNowDesign + "/Fx_ClearCard");
+        Particle_L.GetComponent<ParticleSystemRenderer>().material = particle_L_Change;
 
     }
     //４。クリアー表示UI

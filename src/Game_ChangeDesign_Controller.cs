@@ -65,7 +65,7 @@ public class Game_ChangeDesign_Controller : MonoBehaviour
     void Start()
     {
         //フォント
-        ChangFont();
+        ChangeFont();
 
         //UiButton ３。
         ChangeUiButton();
@@ -77,7 +77,7 @@ public class Game_ChangeDesign_Controller : MonoBehaviour
         ChangeBackground();
 
         //Shadows ８。
-        Changshadows();
+        ChangeShadows();
 
 
 
@@ -150,7 +150,7 @@ public class Game_ChangeDesign_Controller : MonoBehaviour
     /// <summary>
     /// The coin counter and the timer share one font from "Font/&lt;design&gt;/Font".
     /// </summary>
-    void ChangFont()
+    void ChangeFont()
     {
         //フォント
         Font Font_Change = Resources.Load<Font>("Font/" + xNowDesign + "/Font");
@@ -163,7 +163,7 @@ public class Game_ChangeDesign_Controller : MonoBehaviour
     /// Card art lives under "Cards/&lt;design&gt;/shadows/". F0 to F3 get the letter version, T0 to
     /// T6 the plain one, and the back slot has its own image.
     /// </summary>
-    void Changshadows()
+    void ChangeShadows()
     {
         //Sprite取得
         Sprite img_card_under_back_Change = Resources.Load<Sprite>("Cards/" + xNowDesign + "/shadows/card_under_back");
