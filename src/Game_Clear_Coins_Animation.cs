@@ -81,18 +81,18 @@ public class Game_Clear_Coins_Animation : MonoBehaviour
 
 
 
-    void AniCoin(GameObject xWaku, GameObject xCoin, float i)
+    void AniCoin(GameObject xWaku, GameObject xCoin, float xDelay)
     {
-        CanvasGroup faedCanvasGroup = xWaku.GetComponent<CanvasGroup>();
-        faedCanvasGroup.alpha = 0;
+        CanvasGroup fadeCanvasGroup = xWaku.GetComponent<CanvasGroup>();
+        fadeCanvasGroup.alpha = 0;
 
         Sequence sequence = DOTween.Sequence();
 
-        sequence.AppendInterval(i);
+        sequence.AppendInterval(xDelay);
         // This zero-length tween snaps the coin to local (0,0) before it rises.
         sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 0), 0));
         sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 100), 0.3f));
-        sequence.Join(faedCanvasGroup.DOFade(1f, 0.3f));
+        sequence.Join(fadeCanvasGroup.DOFade(1f, 0.3f));
         // The pickup sound plays after the bounce and before the one-second pause.
         sequence.Append(xCoin.transform.DOLocalMove(new Vector2(0, 0), 0.4f).SetEase(Ease.OutBounce)).AppendCallback(() => GetCoin.PlayOneShot(GetCoinClip));
         sequence.AppendInterval(1.0f);
