@@ -84,10 +84,10 @@ public class Design_Pop_UnLock : MonoBehaviour
 
     }
     //相続
-    public void InheritanceData(int xBuyCoin, string xScene)
+    public void InheritanceData(int xBuyCoin, string xDesign)
     {
         inBuyCoin = xBuyCoin;
-        inDesign = xScene;
+        inDesign = xDesign;
 
         CoinView(inBuyCoin);
 
